@@ -1,0 +1,6 @@
+namespace cv10_seriak
+{
+    class ProcessLine
+    {
+    }
+}
