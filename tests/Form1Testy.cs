@@ -63,6 +63,24 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
+        /// Zaskrtne "Uloz do .csv" a v dialogu zada soubor
+        /// </summary>
+        static void ZapisDo(Form okno, string soubor)
+        {
+            System.Windows.Forms.Timer casovac = new System.Windows.Forms.Timer { Interval = 100 };
+            casovac.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != okno);
+                if (dialog == null) return;
+                casovac.Dispose();
+                dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = soubor;
+                ((Button)dialog.AcceptButton).PerformClick();
+            };
+            casovac.Start();
+            Najdi<CheckBox>(okno, "checkBox1").Checked = true;
+        }
+
+        /// <summary>
         /// Job 1: Load zapise start do logu, naplni obe komba a rady grafu
         /// </summary>
         [Fact]
@@ -212,6 +230,38 @@ namespace cv10_seriak.Tests
 
                 Najdi<Button>(okno, "btn_run_stop").PerformClick();
                 Assert.True(Cekej(() => !Body(okno, "chart_ekg", "Series1").SequenceEqual(zastaveno)));
+            }
+        }
+
+        /// <summary>
+        /// Job 8: radky n;x;y;z;pila jdou do souboru po 128; po ukonceni zapisu je v nem i zbytek a dalsi soubor ho nema
+        /// </summary>
+        [Fact]
+        public void Csv_ZapiseVsechnyRadkyDoSvehoSouboru()
+        {
+            string[] pakety = Enumerable.Range(1, 300).Select(i => i + ";" + i % 2000 + ";" + i % 7 + ";" + i % 13 + ";" + i % 1024).ToArray();
+            string prvni = Path.Combine(Path.GetTempPath(), "cv10-prvni.csv");
+            string druhy = Path.Combine(Path.GetTempPath(), "cv10-druhy.csv");
+            File.Delete(prvni);
+            File.Delete(druhy);
+            using (new Zarizeni(pakety))
+            using (Form1 okno = new Form1())
+            {
+                okno.Show();
+                ZapisDo(okno, prvni);
+                Assert.Equal(new[] { "Zapis zahajen", "Soubor: cv10-prvni.csv" }, Log(okno).Skip(Log(okno).Length - 2));
+                Pripoj(okno);
+                Assert.True(Cekej(() => File.Exists(prvni) && File.ReadAllLines(prvni).Length == 256));
+                Cekej(() => false, 1000);
+                Assert.Equal(256, File.ReadAllLines(prvni).Length);
+
+                Najdi<CheckBox>(okno, "checkBox1").Checked = false;
+                Assert.Equal("Zapis ukoncen", Log(okno).Last());
+                Assert.Equal(pakety, File.ReadAllLines(prvni));
+
+                ZapisDo(okno, druhy);
+                Najdi<CheckBox>(okno, "checkBox1").Checked = false;
+                Assert.True(!File.Exists(druhy) || File.ReadAllText(druhy) == "");
             }
         }
 

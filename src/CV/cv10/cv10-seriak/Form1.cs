@@ -273,6 +273,14 @@ namespace cv10_seriak
             {
                 mujLog1.Add("Zapis ukoncen");
                 UkladejCSV = 0;
+
+                if (PocetKolCSV > 0) //Zapise zbytek radku, ktere jeste nejsou v souboru
+                {
+                    try { System.IO.File.AppendAllText(strFilePath, sbOutput.ToString()); }
+                    catch (Exception ex) { MessageBox.Show(ex.ToString()); }
+                }
+                sbOutput.Clear();
+                PocetKolCSV = 0;
             }
 
         }
