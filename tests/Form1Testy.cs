@@ -148,7 +148,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 4: pakety ze zarizeni se rozparsuji (chybejici a nečíselna pole = 0, nad 2048 se preklapi) a dojdou do grafu;
+        /// Job 4: pakety ze zarizeni se rozparsuji (chybejici a necislena pole = 0, nad 2048 se preklapi) a dojdou do grafu;
         /// prilis dlouhy paket zapise "Buffer pretekl"
         /// </summary>
         [Fact]

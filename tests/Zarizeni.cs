@@ -12,10 +12,10 @@ namespace cv10_seriak.Tests
     {
         public const string Port = "/dev/ttyUSB9";
         private Process proces;
+        private string soubor = "";
 
         public Zarizeni(params string[] pakety)
         {
-            string soubor = "";
             if (pakety.Length > 0)
             {
                 soubor = Path.GetTempFileName();
@@ -30,6 +30,7 @@ namespace cv10_seriak.Tests
         {
             Process.Start("kill", proces.Id.ToString()).WaitForExit();
             proces.WaitForExit();
+            if (soubor != "") File.Delete(soubor);
         }
     }
 }
