@@ -148,7 +148,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 4: pakety ze zarizeni se rozparsuji (chybejici a necislena pole = 0, nad 2048 se preklapi) a dojdou do grafu;
+        /// Job 4: pakety ze zarizeni se rozparsuji (chybejici a necislena pole = 0, nad 2048 zaporne) a dojdou do grafu;
         /// prilis dlouhy paket zapise "Buffer pretekl"
         /// </summary>
         [Fact]
@@ -168,7 +168,7 @@ namespace cv10_seriak.Tests
                 double[] ekg = Body(okno, "chart_ekg", "Series1").Take(21).ToArray();
                 Assert.Equal(Enumerable.Range(0, 21).Select(k => ekg[0] + 5 * k), ekg);
                 Assert.Equal(ekg, Body(okno, "chart1", "Series1").Take(21));
-                Assert.Equal(ekg, Body(okno, "chart1", "gY").Take(21));
+                Assert.Equal(ekg.Select(v => -v), Body(okno, "chart1", "gY").Take(21));
                 Assert.All(Body(okno, "chart1", "gZ"), z => Assert.Equal(0, z));
             }
         }

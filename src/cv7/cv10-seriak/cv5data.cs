@@ -46,7 +46,7 @@ namespace cv7
                 if (d.Length >  i + 1)
                 {
                     if (int.TryParse(d[ i + 1], out data[i]) == false) data[i] = 0;
-                    if (data[i] > 2048)  data[i]=-(data[i]-4096);
+                    if (data[i] > 2048)  data[i]=data[i]-4096;
                 }
                 else data[i] = 0;
 			}
