@@ -63,7 +63,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Zaskrtne "Uloz do .csv" a v dialogu zada soubor
+        /// Zaskrtne "Uloz do .csv" a v dialogu zada soubor, bez souboru dialog zrusi
         /// </summary>
         static void ZapisDo(Form okno, string soubor)
         {
@@ -73,6 +73,7 @@ namespace cv10_seriak.Tests
                 Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != okno);
                 if (dialog == null) return;
                 casovac.Dispose();
+                if (soubor == null) { ((Button)dialog.CancelButton).PerformClick(); return; }
                 dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = soubor;
                 ((Button)dialog.AcceptButton).PerformClick();
             };
@@ -234,7 +235,8 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 8: radky n;x;y;z;pila jdou do souboru po 128; po ukonceni zapisu je v nem i zbytek a dalsi soubor ho nema
+        /// Job 8: radky n;x;y;z;pila jdou do souboru po 128; po ukonceni zapisu je v nem i zbytek a dalsi soubor ho nema;
+        /// zruseny dialog zapis nezapne
         /// </summary>
         [Fact]
         public void Csv_ZapiseVsechnyRadkyDoSvehoSouboru()
@@ -262,6 +264,9 @@ namespace cv10_seriak.Tests
                 ZapisDo(okno, druhy);
                 Najdi<CheckBox>(okno, "checkBox1").Checked = false;
                 Assert.True(!File.Exists(druhy) || File.ReadAllText(druhy) == "");
+
+                ZapisDo(okno, null);
+                Assert.False(Najdi<CheckBox>(okno, "checkBox1").Checked);
             }
         }
 

@@ -255,6 +255,11 @@ namespace cv10_seriak
                         {
                             strFilePath = System.IO.Path.GetFullPath(saveDialog.FileName);
                         }
+                        else
+                        {
+                            checkBox1.Checked = false; //Zruseny dialog, bez souboru se nezapisuje
+                            return;
+                        }
 
                         mujLog1.Add("Zapis zahajen");
                         mujLog1.Add("Soubor: " + System.IO.Path.GetFileName(saveDialog.FileName));
