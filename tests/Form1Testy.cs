@@ -271,7 +271,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 10: zavreni okna spusteneho programu spravcem oken program ukonci
+        /// Job 10: zavreni okna spusteneho programu spravcem oken program bez chyby ukonci
         /// </summary>
         [Fact]
         public void Zavreni_UkonciProgram()
@@ -287,6 +287,7 @@ namespace cv10_seriak.Tests
                     return zavri.ExitCode == 0;
                 }));
                 Assert.True(program.WaitForExit(10000));
+                Assert.Equal(0, program.ExitCode);
             }
             finally
             {

@@ -525,7 +525,7 @@ namespace cv10_seriak
         {
             try
             {
-                Application.Exit();
+                if (e.CloseReason != CloseReason.ApplicationExitCall) Application.Exit(); //Application.Exit vola FormClosing znovu
             }
             //catch tady ladí chybu při uzavření aplikace směrem na vykreslení do grafu, i málo kde je chyba při zavírání,
             //alespoň se všechno bezpečně vypne, v místě catche
