@@ -271,6 +271,28 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
+        /// Job 8 a 10: zavreni okna zapise do csv i zbytek radku
+        /// </summary>
+        [Fact]
+        public void Csv_ZavreniOknaZapiseZbytek()
+        {
+            string[] pakety = Enumerable.Range(1, 130).Select(i => i + ";1;2;3;4").ToArray();
+            string soubor = Path.Combine(Path.GetTempPath(), "cv10-zavreni.csv");
+            File.Delete(soubor);
+            using (new Zarizeni(pakety))
+            using (Form1 okno = new Form1())
+            {
+                okno.Show();
+                ZapisDo(okno, soubor);
+                Pripoj(okno);
+                Assert.True(Cekej(() => File.Exists(soubor) && File.ReadAllLines(soubor).Length == 128));
+                Cekej(() => false, 500);
+                okno.Close();
+                Assert.Equal(pakety, File.ReadAllLines(soubor));
+            }
+        }
+
+        /// <summary>
         /// Job 10: zavreni okna spusteneho programu spravcem oken program bez chyby ukonci
         /// </summary>
         [Fact]

@@ -523,6 +523,7 @@ namespace cv10_seriak
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            checkBox1.Checked = false; //Zapise zbytek csv
             try
             {
                 if (e.CloseReason != CloseReason.ApplicationExitCall) Application.Exit(); //Application.Exit vola FormClosing znovu
