@@ -82,7 +82,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 1: Load zapise start do logu, naplni obe komba a rady grafu
+        /// Load zapise start do logu, naplni obe komba a rady grafu
         /// </summary>
         [Fact]
         public void Start_NaplniLogKombaAGrafy()
@@ -99,7 +99,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 2: Scan COMx vypise porty do komba i logu a vybere posledni
+        /// Scan COMx vypise porty do komba i logu a vybere posledni
         /// </summary>
         [Fact]
         public void Scan_VypiseANajdePortZarizeni()
@@ -121,7 +121,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 3: Pripoj/Odpoj otevre a zavre port; bez vyberu i pri chybe otevreni to zapise do logu
+        /// Pripoj/Odpoj otevre a zavre port; bez vyberu i pri chybe otevreni to zapise do logu
         /// </summary>
         [Fact]
         public void Pripoj_OtevreZavreAHlasiChyby()
@@ -149,7 +149,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 4: pakety ze zarizeni se rozparsuji (chybejici a necislena pole = 0, nad 2048 zaporne) a dojdou do grafu;
+        /// Pakety ze zarizeni se rozparsuji (chybejici a necislena pole = 0, nad 2048 zaporne) a dojdou do grafu;
         /// prilis dlouhy paket zapise "Buffer pretekl"
         /// </summary>
         [Fact]
@@ -175,7 +175,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 5 a 6: "Grafy zap." zobrazi rady a plni je; rady maji tolik bodu, kolik rika kombo, obnovuji se po
+        /// "Grafy zap." zobrazi rady a plni je; rady maji tolik bodu, kolik rika kombo, obnovuji se po
         /// 1000 / Hz bodech a okno se po naplneni posouva
         /// </summary>
         [Fact]
@@ -211,7 +211,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 7: Run/Stop zastavi a znovu pusti prekreslovani grafu, data dal chodi
+        /// Run/Stop zastavi a znovu pusti prekreslovani grafu, data dal chodi
         /// </summary>
         [Fact]
         public void RunStop_ZastaviAPustiGraf()
@@ -235,7 +235,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 8: radky n;x;y;z;pila jdou do souboru po 128; po ukonceni zapisu je v nem i zbytek a dalsi soubor ho nema;
+        /// Radky n;x;y;z;pila jdou do souboru po 128; po ukonceni zapisu je v nem i zbytek a dalsi soubor ho nema;
         /// zruseny dialog zapis nezapne
         /// </summary>
         [Fact]
@@ -271,7 +271,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 8 a 10: zavreni okna zapise do csv i zbytek radku
+        /// Zavreni okna zapise do csv i zbytek radku
         /// </summary>
         [Fact]
         public void Csv_ZavreniOknaZapiseZbytek()
@@ -293,7 +293,7 @@ namespace cv10_seriak.Tests
         }
 
         /// <summary>
-        /// Job 10: zavreni okna spusteneho programu spravcem oken program bez chyby ukonci
+        /// Zavreni okna spusteneho programu spravcem oken program bez chyby ukonci
         /// </summary>
         [Fact]
         public void Zavreni_UkonciProgram()

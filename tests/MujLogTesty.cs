@@ -7,7 +7,7 @@ namespace cv10_seriak.Tests
     public class MujLogTesty
     {
         /// <summary>
-        /// Job 9: radky s casem, MaxPocet drzi nejvic tolik radku (0 = bez omezeni), AddToTop dava nove nahoru
+        /// Radky s casem, MaxPocet drzi nejvic tolik radku (0 = bez omezeni), AddToTop dava nove nahoru
         /// </summary>
         [Fact]
         public void Add_DrziMaxPocetAPoradi()
