@@ -329,7 +329,7 @@ namespace cv10_seriak
         /// </summary>
         private void comboBox_pocet_bodu_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Int32.TryParse(comboBox_pocet_bodu.SelectedIndex.ToString(), out znacka_pocet_bodu);
+            znacka_pocet_bodu = comboBox_pocet_bodu.SelectedIndex;
             count = 0;
             znacka = 0;
         }
