@@ -83,9 +83,7 @@ namespace cv10_seriak
             mujLog1.Add("Start App");
             btnScan_Click(null, null);
 
-            /// <summary>
-            /// cyklus pro výběr Hz a  pro výběr velikosti pole při vypsaní do grafu
-            /// </summary>
+            //cyklus pro výběr Hz a  pro výběr velikosti pole při vypsaní do grafu
             comboBox_obnov_kmit.Items.Add("5");
             comboBox_obnov_kmit.Items.Add("10");
             comboBox_obnov_kmit.Items.Add("25");
@@ -98,9 +96,7 @@ namespace cv10_seriak
             
             comboBox_pocet_bodu.SelectedIndex = 0;
 
-            /// <summary>
-            /// Cyklus pro defenování grafů x, y, z
-            /// </summary>
+            //Cyklus pro defenování grafů x, y, z
             chart1.Series.Add("gY");
             chart1.Series.Add("gZ");
             chart1.Series["gY"].ChartType = SeriesChartType.FastLine;
