@@ -13,10 +13,10 @@ namespace cv7
         /// </summary>
         private int poradi=-1;
 
-        [DisplayName("Data")]
         /// <summary>
         /// poradove cislo paketu
         /// </summary>
+        [DisplayName("Data")]
         public int pPoradi { get { return poradi; } }
 
 
